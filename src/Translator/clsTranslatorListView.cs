@@ -1,0 +1,39 @@
+using System;
+using System.Text;
+
+using System.Windows.Forms;
+using SELBERO.Language.Classes;
+
+namespace SELBERO.Language.Classes.Translator
+{
+    public class clsTranslatorListView : clsTranslatorBase
+    {
+        public override void SetDefault(clsControlLanguageHelper helper, Control parent, bool forcecontrols = false)
+        {
+            ListView lsv = (ListView)parent;
+
+            foreach (ColumnHeader herder in lsv.Columns)
+            {
+                // Keys look like "lsvFiles_ColumnHeader0"; Add throws if the same list view is
+                // saved twice.
+                helper.DefaultCol.Add(parent.Name + "_ColumnHeader" + herder.Index.ToString(), herder.Text);
+            }
+        }
+
+        public override void Update(clsControlLanguageHelper helper, Control parent, bool forcecontrols = false)
+        {
+            ListView lsv = (ListView)parent;
+
+            foreach (ColumnHeader herder in lsv.Columns)
+            {
+                // Columns added after saving have no key and keep their text.
+                string name = parent.Name + "_ColumnHeader" + herder.Index.ToString();
+
+                if (helper.DefaultCol.ContainsKey(name))
+                {
+                    herder.Text = helper.GetString(name, helper.DefaultCol[name]);
+                }
+            }
+        }
+    }
+}
