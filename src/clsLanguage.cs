@@ -32,7 +32,7 @@ namespace SELBERO.Language.Classes
             m_LangCol = new List<LANGUAGE_DESC>();
             if (defhelpname == "")
             {
-                defhelpname = filename + "defext.CHM";
+                defhelpname = filename + defext + ".CHM";
             }
             InitialiseLanguageSupport(path, filename, defext, defname, defhelpname);
         }

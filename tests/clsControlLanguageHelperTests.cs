@@ -37,6 +37,8 @@ namespace SELBERO.Language.Tests
             tabMain.TabPages.Add(new TabPage("Mehr") { Name = "tpMore" });
             tabMain.TabPages[0].Controls.Add(chkAuto);
             ToolStripMenuItem recent = new ToolStripMenuItem("Zuletzt") { Name = "mnuRecent" };
+            recent.DropDownItems.Add("a.txt");
+            recent.DropDownItems.Add("b.txt");
             ToolStripMenuItem file = new ToolStripMenuItem("Datei") { Name = "mnuFile" };
             file.DropDownItems.Add(new ToolStripMenuItem("Oeffnen") { Name = "mnuOpen" });
             file.DropDownItems.Add(new ToolStripSeparator());
@@ -57,14 +59,14 @@ namespace SELBERO.Language.Tests
                 .Concat(cbMode.Items.Cast<object>().Select(i => i.ToString()))
                 .Concat(lsvFiles.Columns.Cast<ColumnHeader>().Select(c => c.Text))
                 .Concat(tabMain.TabPages.Cast<TabPage>().Select(p => p.Text))
-                .Concat(new[] { chkAuto.Text, file.Text, file.DropDownItems[0].Text, recent.Text, tsMain.Items[0].Text }));
+                .Concat(new[] { chkAuto.Text, file.Text, file.DropDownItems[0].Text, recent.Text, recent.DropDownItems[0].Text, recent.DropDownItems[1].Text, tsMain.Items[0].Text }));
         }
     }
 
     public class clsControlLanguageHelperTests : IDisposable
     {
-        private const string GERMAN = "Titel,Speichern,Datei schreiben,Eingabe,Kasten,Innen,Schnell,Langsam,Datei,Groesse,Allgemein,Mehr,Automatisch,Datei,Oeffnen,Zuletzt,Drucken";
-        private const string ENGLISH = "Title,Save,Write the file,Eingabe,Kasten,Inner,Fast,Langsam,File,Size,General,More,Automatic,File,Open,Recent,Print";
+        private const string GERMAN = "Titel,Speichern,Datei schreiben,Eingabe,Kasten,Innen,Schnell,Langsam,Datei,Groesse,Allgemein,Mehr,Automatisch,Datei,Oeffnen,Zuletzt,a.txt,b.txt,Drucken";
+        private const string ENGLISH = "Title,Save,Write the file,Eingabe,Kasten,Inner,Fast,Langsam,File,Size,General,More,Automatic,File,Open,Recent,a.txt,b.txt,Print";
 
         private readonly string m_Folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         private readonly clsLanguage m_Language;
@@ -129,7 +131,7 @@ namespace SELBERO.Language.Tests
             helper.Initialize(m_Form.tabMain, m_Form.cbMode);
             m_Language.SetLanguage("ENG");
 
-            Assert.Equal("Title,Save,Write the file,Eingabe,Kasten,Inner,Schnell,Langsam,File,Size,Allgemein,Mehr,Automatisch,File,Open,Recent,Print", m_Form.Captions());
+            Assert.Equal("Title,Save,Write the file,Eingabe,Kasten,Inner,Schnell,Langsam,File,Size,Allgemein,Mehr,Automatisch,File,Open,Recent,a.txt,b.txt,Print", m_Form.Captions());
         }
 
         private class ctlBadge : Label { }

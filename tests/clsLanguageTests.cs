@@ -42,7 +42,10 @@ namespace SELBERO.Language.Tests
             Assert.Equal(2, lang.SelectedIndex);
             Assert.Equal("GER", lang.SelectedName);
             Assert.Equal("", lang.SelectedLanguageFile);
+            Assert.Equal("appGER.CHM", lang.HelpFile);
 
+            lang.SetLanguage("FRA");
+            Assert.Equal("appGER.CHM", lang.HelpFile);
             lang.SetLanguage("ENG");
             Assert.Equal("en.chm", lang.HelpFile);
         }

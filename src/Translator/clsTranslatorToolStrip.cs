@@ -24,8 +24,8 @@ namespace SELBERO.Language.Classes.Translator
             if (!this.m_ExcludeList.Contains(item.GetType()))
             {
                 // A name already stored stops recursion too, so a dropdown's sub-items are not
-                // saved when its own name is taken; an empty item name is also used as a key.
-                if (!helper.DefaultCol.ContainsKey(item.Name))
+                // saved when its own name is taken; unnamed items cannot be keyed and are skipped.
+                if (!string.IsNullOrEmpty(item.Name) && !helper.DefaultCol.ContainsKey(item.Name))
                 {
                     helper.DefaultCol.Add(item.Name, item.Text);
 
