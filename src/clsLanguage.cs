@@ -220,7 +220,7 @@ namespace SELBERO.Language.Classes
                 result = true;
                 m_LangIndex = index;
                 m_LangFile = m_LangCol[index].file;
-                m_LangName = m_LangCol[index].extension;
+                m_LangName = m_LangCol[index].name;
                 m_HelpFile = m_LangCol[index].HelpFile;
                 OnLanguageChanged(new EventArgs());
             }

@@ -40,7 +40,7 @@ namespace SELBERO.Language.Tests
 
             Assert.Equal("Deutsch,English,Francais", string.Join(",", lang.LanguageNameList.OrderBy(n => n)));
             Assert.Equal(2, lang.SelectedIndex);
-            Assert.Equal("GER", lang.SelectedName);
+            Assert.Equal("Deutsch", lang.SelectedName);
             Assert.Equal("", lang.SelectedLanguageFile);
             Assert.Equal("appGER.CHM", lang.HelpFile);
 
@@ -60,7 +60,7 @@ namespace SELBERO.Language.Tests
 
             Assert.Equal("Deutsch (Datei),English", string.Join(",", lang.LanguageNameList.OrderBy(n => n)));
             Assert.Equal(ger, lang.SelectedLanguageFile);
-            Assert.Equal("GER", lang.SelectedName);
+            Assert.Equal("Deutsch (Datei)", lang.SelectedName);
             Assert.Equal("hilfe.chm", lang.HelpFile);
         }
 
@@ -74,7 +74,7 @@ namespace SELBERO.Language.Tests
 
             Assert.True(lang.SetLanguage(".eng"));
             Assert.Equal(0, lang.SelectedIndex);
-            Assert.Equal("ENG", lang.SelectedName);
+            Assert.Equal("English", lang.SelectedName);
             Assert.Equal(eng, lang.SelectedLanguageFile);
             Assert.Equal("en.chm", lang.HelpFile);
             Assert.Equal(1, raised);
@@ -86,7 +86,7 @@ namespace SELBERO.Language.Tests
 
             lang.SuppressLanguageChangeEvent = true;
             Assert.True(lang.SetLanguage(0));
-            Assert.Equal("ENG", lang.SelectedName);
+            Assert.Equal("English", lang.SelectedName);
             Assert.Equal(2, raised);
         }
 
