@@ -131,8 +131,7 @@ namespace SELBERO.Language.Classes
 
         /// <summary>
         /// Defaults are saved only on the first call; later calls ignore the new exclusions and
-        /// only subscribe the handler again, so each extra call adds one more update per language
-        /// change.
+        /// keep the handler subscribed once, so Dispose unhooks it.
         /// </summary>
         public void Initialize(params Component[] excluedctrls)
         {
@@ -153,6 +152,7 @@ namespace SELBERO.Language.Classes
                 SaveControlDefault(this.m_Parent, true);
             }
 
+            this.m_Language.LanguageChanged -= this.Language_LanguageChanged;
             this.m_Language.LanguageChanged += this.Language_LanguageChanged;
         }
 
