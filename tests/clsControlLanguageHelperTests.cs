@@ -79,7 +79,7 @@ namespace SELBERO.Language.Tests
             File.WriteAllText(Path.Combine(m_Folder, "app.ENG"), string.Join("\n",
                 "[Main]", "Language=English", "LanguageDesc=ENG",
                 "[frmTest]", "lblTitle=Title", "btnSave=Save|Write the file", "txtInput=Input", "pnlBox=Box",
-                "lblInner=Inner", "cbMode0=Fast", "lsvFiles_ColumnHeader0=File", "lsvFiles_ColumnHeader1=Size",
+                "lblInner=Inner", "cbMode0=Fast", "cbBound0=Red", "lsvFiles_ColumnHeader0=File", "lsvFiles_ColumnHeader1=Size",
                 "tpGeneral=General", "tpMore=More", "chkAuto=Automatic", "mnuFile=File", "mnuOpen=Open",
                 "mnuRecent=Recent", "tsbPrint=Print", "lblBadge=New", "lblNote=Note"));
             m_Language = new clsLanguage(m_Folder, "app");
@@ -94,10 +94,17 @@ namespace SELBERO.Language.Tests
         [Fact]
         public void LanguageChangeRewritesFormAndBuiltInLanguageRestoresIt()
         {
+            // Object items and bound boxes keep their items; unnamed boxes and lists are not keyed.
+            ComboBox cbDay = new ComboBox { Name = "cbDay", Items = { DayOfWeek.Monday } };
+            ComboBox cbBound = new ComboBox { Name = "cbBound", BindingContext = new BindingContext(), DataSource = new[] { "Rot" } };
+            m_Form.Controls.AddRange(new Control[] { cbDay, cbBound, new ComboBox { Items = { "Eins" } },
+                new ComboBox { Items = { "Zwei" } }, new ListView { Columns = { "Spalte" } }, new ListView { Columns = { "Spalte" } } });
             new clsControlLanguageHelper(m_Language, m_Form, m_Form.m_Tip);
 
             m_Language.SetLanguage("ENG");
             Assert.Equal(ENGLISH, m_Form.Captions());
+            Assert.Equal(DayOfWeek.Monday, cbDay.Items[0]);
+            Assert.Equal("Rot", cbBound.Items[0]);
 
             m_Language.SetLanguage("GER");
             Assert.Equal(GERMAN, m_Form.Captions());

@@ -12,10 +12,13 @@ namespace SELBERO.Language.Classes.Translator
             ComboBox cb = parent as ComboBox;
 
             // Keys are name plus index, e.g. "cbMode0", "cbMode1"; a duplicate key throws, so
-            // saving the same box twice fails.
+            // saving the same box twice fails. Unnamed boxes cannot be keyed and are skipped.
             for (int i = 0; i < cb.Items.Count; i++)
             {
-                helper.DefaultCol.Add(cb.Name + i.ToString(), cb.Items[i].ToString());
+                if (!string.IsNullOrEmpty(cb.Name))
+                {
+                    helper.DefaultCol.Add(cb.Name + i.ToString(), cb.Items[i].ToString());
+                }
             }
         }
 
@@ -27,7 +30,9 @@ namespace SELBERO.Language.Classes.Translator
             {
                 string name = cb.Name + i.ToString();
 
-                if (helper.DefaultCol.ContainsKey(name))
+                // Only string items of an unbound box are replaced; object items and the items of a
+                // box with a DataSource are left as they are.
+                if (helper.DefaultCol.ContainsKey(name) && cb.DataSource == null && cb.Items[i] is string)
                 {
                     // Matching is by position, so items inserted or removed after saving shift the
                     // translations.

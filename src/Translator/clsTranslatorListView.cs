@@ -15,8 +15,11 @@ namespace SELBERO.Language.Classes.Translator
             foreach (ColumnHeader herder in lsv.Columns)
             {
                 // Keys look like "lsvFiles_ColumnHeader0"; Add throws if the same list view is
-                // saved twice.
-                helper.DefaultCol.Add(parent.Name + "_ColumnHeader" + herder.Index.ToString(), herder.Text);
+                // saved twice. Unnamed list views cannot be keyed and are skipped.
+                if (!string.IsNullOrEmpty(parent.Name))
+                {
+                    helper.DefaultCol.Add(parent.Name + "_ColumnHeader" + herder.Index.ToString(), herder.Text);
+                }
             }
         }
 
