@@ -63,14 +63,14 @@ namespace SELBERO.Language.Classes
 
             // Descriptor files are looked for in a "LANGUAGE" subfolder first; if it does not
             // exist, the given folder itself is searched.
-            string flanfolder = Path.Combine(path, "LANGUAGE");
-            if (!Directory.Exists(flanfolder))
+            string langfolder = Path.Combine(path, "LANGUAGE");
+            if (!Directory.Exists(langfolder))
             {
-                flanfolder = path;
+                langfolder = path;
             }
 
             // For filename "app" this matches every "app.*", e.g. "app.ENG" and "app.GER".
-            filelist = Directory.GetFiles(flanfolder, langdesfile + ".*");
+            filelist = Directory.GetFiles(langfolder, langdesfile + ".*");
 
             foreach (string filename in filelist)
             {

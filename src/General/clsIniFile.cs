@@ -32,13 +32,13 @@ namespace SELBERO.Language.Classes.General
             clsIniFile.WritePrivateProfileString(section, Key, Value, path);
         }
 
-        public static string ReadValue(string path, string Section, string Key, string devvalue)
+        public static string ReadValue(string path, string Section, string Key, string defvalue)
         {
             // Values longer than 2047 characters are truncated; the last slot is kept for the
             // terminating null.
             System.Text.StringBuilder ret = new System.Text.StringBuilder(2048);
 
-            clsIniFile.GetPrivateProfileString(Section, Key, devvalue, ret, 2047, path);
+            clsIniFile.GetPrivateProfileString(Section, Key, defvalue, ret, 2047, path);
 
             return ret.ToString();
         }

@@ -12,13 +12,13 @@ namespace SELBERO.Language.Classes.Translator
         {
             ListView lsv = (ListView)parent;
 
-            foreach (ColumnHeader herder in lsv.Columns)
+            foreach (ColumnHeader header in lsv.Columns)
             {
                 // Keys look like "lsvFiles_ColumnHeader0"; Add throws if the same list view is
                 // saved twice. Unnamed list views cannot be keyed and are skipped.
                 if (!string.IsNullOrEmpty(parent.Name))
                 {
-                    helper.DefaultCol.Add(parent.Name + "_ColumnHeader" + herder.Index.ToString(), herder.Text);
+                    helper.DefaultCol.Add(parent.Name + "_ColumnHeader" + header.Index.ToString(), header.Text);
                 }
             }
         }
@@ -27,14 +27,14 @@ namespace SELBERO.Language.Classes.Translator
         {
             ListView lsv = (ListView)parent;
 
-            foreach (ColumnHeader herder in lsv.Columns)
+            foreach (ColumnHeader header in lsv.Columns)
             {
                 // Columns added after saving have no key and keep their text.
-                string name = parent.Name + "_ColumnHeader" + herder.Index.ToString();
+                string name = parent.Name + "_ColumnHeader" + header.Index.ToString();
 
                 if (helper.DefaultCol.ContainsKey(name))
                 {
-                    herder.Text = helper.GetString(name, helper.DefaultCol[name]);
+                    header.Text = helper.GetString(name, helper.DefaultCol[name]);
                 }
             }
         }
