@@ -55,13 +55,9 @@ namespace SELBERO.Language.Classes.General
             get { return m_Disposed != 0; }
         }
 
-        private bool DoDispose(bool flag)
+        private bool DoDispose(bool disposing)
         {
-            bool ret = false;
-
-            ret = Dispose(flag);
-
-            return ret;
+            return Dispose(disposing);
         }
     }
 }
