@@ -55,7 +55,6 @@ namespace SELBERO.Language.Classes
         private void InitialiseLanguageSupport(string path, string langdesfile, string defext, string defname, string defhlpfile)
         {
             string[] filelist;
-            string name;
             LANGUAGE_DESC lang;
             int defindex = -1;
             string readstr;
@@ -82,9 +81,8 @@ namespace SELBERO.Language.Classes
                     // ignoring case: "app.eng" with LanguageDesc "ENG" gives ".ENG" == ".ENG".
                     if (Path.GetExtension(filename).ToUpper() == "." + clsIniFile.ReadValue(filename, MAINSECTION, "LanguageDesc", "").ToUpper())
                     {
-                        name = readstr;
                         lang = new LANGUAGE_DESC();
-                        lang.name = name;
+                        lang.name = readstr;
                         lang.file = filename;
                         lang.extension = Path.GetExtension(filename).ToUpper();
                         if (lang.extension != "")
@@ -111,9 +109,8 @@ namespace SELBERO.Language.Classes
             {
                 // The built-in entry has no file, so GetString returns the caller's default text
                 // while it is selected.
-                name = defname;
                 lang = new LANGUAGE_DESC();
-                lang.name = name;
+                lang.name = defname;
                 lang.file = "";
                 lang.extension = defext.ToUpper();
                 lang.HelpFile = defhlpfile;
