@@ -165,7 +165,7 @@ namespace SELBERO.Language.Classes
 
                 clsTranslatorBase translator = m_StandardTranslator;
 
-                if (m_TranslatorList.ContainsKey(parent.GetType()))
+                if (m_TranslatorList.ContainsKey(type))
                 {
                     translator = m_TranslatorList[type];
                 }
@@ -185,7 +185,7 @@ namespace SELBERO.Language.Classes
 
                 clsTranslatorBase translator = m_StandardTranslator;
 
-                if (m_TranslatorList.ContainsKey(parent.GetType()))
+                if (m_TranslatorList.ContainsKey(type))
                 {
                     translator = m_TranslatorList[type];
                 }
